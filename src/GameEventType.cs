@@ -1,0 +1,6 @@
+public enum GameEventType
+{
+	Party,
+	PostParty,
+	RentCollect,
+}

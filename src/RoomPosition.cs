@@ -1,0 +1,7 @@
+public enum RoomPosition
+{
+	topLeft,
+	topRight,
+	botLeft,
+	botRight,
+}

@@ -1,0 +1,5 @@
+public enum RoomState
+{
+	NotOccupied,
+	Occupied,
+}

@@ -1,0 +1,6 @@
+public enum gameState
+{
+	gameNone,
+	gameTiles,
+	gameBuilding,
+}

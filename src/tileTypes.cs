@@ -1,0 +1,7 @@
+public enum tileTypes
+{
+	straight,
+	circular,
+	outdoor,
+	grass,
+}
