@@ -561,8 +561,8 @@ public class buildingInterface : MonoBehaviour
 		roomchoice.RoomObject.tag = setTileInScript(roomchoice);
 		
 		// On an upgrade, a tenant who held the old bedroom at this slot is moved onto the new room
-		// and takes its star value. The old room object stays in bedroomsOwned, because this
-		// method never removes it.
+		// and takes its star value. The old room object leaves bedroomsOwned when
+		// UpdateHouseValues rebuilds the owned lists from the tiles.
 		if (isUpgrading)
 		{
 			foreach (Bedroom bRoom in bedroomsOwned)

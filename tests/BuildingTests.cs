@@ -92,6 +92,7 @@ public class BuildingTests
 		Assert.Same(bruno, remodelled.currentTen);
 		Assert.Equal(3, bruno.roomValueChosen);
 		Assert.Equal(0, PopUps("Remodel Approval"));
+		Assert.Same(remodelled, Assert.Single(b.bedroomsOwned));
 	}
 
 	[Fact]

@@ -8,14 +8,19 @@ public class SpriteControllerTests
 		return new Vector2(index % 4 * 0.25f, 0.75f - index / 4 * 0.25f - 0.01f);
 	}
 
-	[Fact]
-	public void AnimationsStepThroughTheSheetOncePerFrameTime()
+	private static SpriteController NewSprite(Material sheet)
 	{
 		Play.Start();
 		GameObject go = new GameObject("Sprite");
-		Material sheet = new Material(null);
 		go.AddComponent<Renderer>().material = sheet;
-		SpriteController sprite = go.AddComponent<SpriteController>();
+		return go.AddComponent<SpriteController>();
+	}
+
+	[Fact]
+	public void AnimationsStepThroughTheSheetOncePerFrameTime()
+	{
+		Material sheet = new Material(null);
+		SpriteController sprite = NewSprite(sheet);
 
 		sprite.SetAnimation(1, 2);
 		Time.Frame(0.01f);
@@ -40,11 +45,8 @@ public class SpriteControllerTests
 	[Fact]
 	public void OneShotHoldsItsLastFrame()
 	{
-		Play.Start();
-		GameObject go = new GameObject("Sprite");
 		Material sheet = new Material(null);
-		go.AddComponent<Renderer>().material = sheet;
-		SpriteController sprite = go.AddComponent<SpriteController>();
+		SpriteController sprite = NewSprite(sheet);
 
 		sprite.SetAnimation(0, 3, true);
 		for (int i = 0; i < 6; i++)
