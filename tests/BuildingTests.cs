@@ -59,6 +59,23 @@ public class BuildingTests
 	}
 
 	[Fact]
+	public void HouseValuesFollowTheRoomsInTheTiles()
+	{
+		buildingInterface b = Play.Start();
+		tile t = Play.TileAt(20f, 20f);
+		t.Rooms[0] = b.CreateNewSocialRoom("RS32");
+		t.Rooms[1] = b.CreateNewBedRoom("RB21");
+		t.Rooms[3] = b.CreateNewUtilityRoom("RU12");
+
+		Play.Manager.UpdateHouseValues();
+
+		Assert.Equal(2, Play.Manager.GetTotalSocial);
+		Assert.Same(t.Rooms[0], Assert.Single(b.socialRoomsOwned));
+		Assert.Same(t.Rooms[1], Assert.Single(b.bedroomsOwned));
+		Assert.Same(t.Rooms[3], Assert.Single(b.utilityRoomsOwned));
+	}
+
+	[Fact]
 	public void TooLittleMoneyPlacesNothing()
 	{
 		buildingInterface b = Play.Start();
