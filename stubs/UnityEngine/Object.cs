@@ -109,10 +109,6 @@ namespace UnityEngine
 			AddComponent<Transform>();
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public Transform transform
 		{
 			get { return (Transform)components[0]; }
@@ -131,11 +127,6 @@ namespace UnityEngine
 		public Camera camera
 		{
 			get { return GetComponent<Camera>(); }
-		}
-
-		public bool activeSelf
-		{
-			get { return active; }
 		}
 
 		/// <summary>

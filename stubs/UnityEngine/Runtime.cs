@@ -160,7 +160,6 @@ namespace UnityEngine
 				{
 					nearest = enter;
 					hitInfo.point = origin + direction * enter;
-					hitInfo.distance = enter;
 					hitInfo.transform = box.transform;
 				}
 			}
