@@ -142,9 +142,10 @@ public static class Program
 	{
 		GameObject control = Find("Manager Interface").transform.FindChild("Build PopUp").FindChild(name).gameObject;
 		Building panel = control.transform.parent.GetComponent<Building>();
-		if (control.GetComponent<BuildingButton>())
+		BuildingButton entry = control.GetComponent<BuildingButton>();
+		if (entry)
 		{
-			control.GetComponent<BuildingButton>().OnClick();
+			entry.OnClick();
 		}
 		else if (name == "Pay")
 		{

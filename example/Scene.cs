@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Scene
 {
 	public const int TileSize = 20;
-	public static readonly string[] ShopCodes = { "RB01", "RB11", "RB21", "RU11", "RU12", "RS11", "RS32", "T0", "T1", "T2", "T3" };
+	private static readonly string[] shopCodes = { "RB01", "RB11", "RB21", "RU11", "RU12", "RS11", "RS32", "T0", "T1", "T2", "T3" };
 	private static readonly string[] nodeNames = { "CE", "N0", "N1", "N2", "E0", "E1", "E2", "E3", "S0", "S1", "S2", "W0", "W1", "W2", "W3" };
 	private static GameObject prefabs;
 
@@ -92,7 +92,7 @@ public static class Scene
 
 		GameObject popUp = Make("Build PopUp", prefabs.transform, Vector3.zero);
 		popUp.AddComponent<Building>();
-		foreach (string code in ShopCodes)
+		foreach (string code in shopCodes)
 		{
 			Make(code, popUp.transform, Vector3.zero).AddComponent<BuildingButton>().roomCode = code;
 		}

@@ -74,11 +74,11 @@ namespace UnityEngine
 		private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		/// <summary>
-		/// Makes a prefab loadable at path; it leaves the scene and is only copied by Instantiate.
+		/// Makes a prefab loadable at path; the host keeps it under an inactive object, out of the
+		/// scene, for Instantiate to copy.
 		/// </summary>
 		public static void Register(string path, GameObject prefab)
 		{
-			prefab.asset = true;
 			assets[path] = prefab;
 		}
 

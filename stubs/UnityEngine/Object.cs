@@ -97,7 +97,6 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
-		internal bool asset;
 		private bool active = true;
 
 		public string tag = "Untagged";
@@ -130,14 +129,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// In the scene: not destroyed, active with all its parents, and not under a prefab asset.
+		/// In the scene: not destroyed, and active with all its parents.
 		/// </summary>
 		public bool activeInHierarchy
 		{
 			get
 			{
 				Transform parent = transform.parent;
-				return !destroyed && active && (parent == null ? !asset : parent.gameObject.activeInHierarchy);
+				return !destroyed && active && (parent == null || parent.gameObject.activeInHierarchy);
 			}
 		}
 

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: time, input, screen, random numbers, logging and raycasts, with
 // the frame loop and input state that a host drives in Unity's place.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -18,11 +17,7 @@ namespace UnityEngine
 		{
 			deltaTime = seconds;
 			time += seconds;
-			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-			foreach (GameObject go in GameObject.InScene())
-			{
-				behaviours.AddRange(go.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
-			}
+			Object[] behaviours = Object.FindSceneObjectsOfType(typeof(MonoBehaviour));
 			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b && !b.started)
