@@ -14,14 +14,21 @@ public static class Program
 
 	public static void Main()
 	{
-		Scene.Build();
-		// A second of frames lets the scripts start and load their resources.
-		Frames(20);
+		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
 			Act(line, Console.Out);
 		}
+	}
+
+	/// <summary>
+	/// Builds the scene, then a second of frames lets the scripts start and load their resources.
+	/// </summary>
+	public static void Start()
+	{
+		Scene.Build();
+		Frames(20);
 	}
 
 	public static void Frames(int count)

@@ -11,8 +11,7 @@ public static class Play
 {
 	public static buildingInterface Start()
 	{
-		Scene.Build();
-		Program.Frames(20);
+		Program.Start();
 		return buildingInterface.Instance();
 	}
 
