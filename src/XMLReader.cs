@@ -42,9 +42,9 @@ public class XMLReader : MonoBehaviour
         xmlDocument.XmlResolver = null;
 
         StringReader stringReader = new StringReader(tenantTextAsset.text);
-        // Skips the first character before parsing, which lets the load succeed when the text
-        // starts with a byte order mark.
-        stringReader.Read(); // Magic right here
+        // Skips a byte order mark before parsing, which lets the load succeed with or without one.
+        if (stringReader.Peek() == 0xFEFF)
+            stringReader.Read(); // Magic right here
 
         xmlDocument.Load(stringReader);
 		GenerateTenantList();

@@ -1661,10 +1661,6 @@ public class buildingInterface : MonoBehaviour
 							roomCost *= 2;
 							roomCost = roomCost/3;
 						}
-						
-						// The amount is added to the house's paid total before the payment is
-						// attempted, so it is counted even when SubtractFunds returns false.
-						mainRef.mInterface.AddHousePaid(roomCost);
 					
 						if (builds.IsDebit())
 						{
@@ -1680,6 +1676,7 @@ public class buildingInterface : MonoBehaviour
 						
 						if (debited)
 						{
+							mainRef.mInterface.AddHousePaid(roomCost);
 							placeRoom(currentBuilding.GetRoomCode());
 							
 							
@@ -1725,7 +1722,6 @@ public class buildingInterface : MonoBehaviour
 					else
 					{
 						bool debited = false;
-						mainRef.mInterface.AddHousePaid(currentBuilding.GetCost());
 						
 						if (builds.IsDebit())
 						{
@@ -1739,6 +1735,7 @@ public class buildingInterface : MonoBehaviour
 						
 						if (debited)
 						{
+							mainRef.mInterface.AddHousePaid(currentBuilding.GetCost());
 							PreviewRoomClear();
 							placeTile();
 						}

@@ -28,11 +28,11 @@ public class node : MonoBehaviour
     /// </summary>
     public GameObject GetRandomNextNode(node prevNode)
     {
-        // An empty list is only logged; the Random.Range call below then gives 0 and indexing
-        // throws.
+        // With no neighbours there is no next node: null.
         if(nodes.Count == 0)
         {
         	Debug.Log("No reachable nodes from this node");
+        	return null;
         }
 
         int randIndex = UnityEngine.Random.Range(0, nodes.Count);
@@ -56,6 +56,7 @@ public class node : MonoBehaviour
         if(nodes.Count == 0)
         {
         	Debug.Log("No reachable nodes from this node");
+        	return null;
         }
 
         int randIndex = UnityEngine.Random.Range(0, nodes.Count);
@@ -212,7 +213,7 @@ public class node : MonoBehaviour
 						nodes.Add(tempTransform.gameObject);
 				}
 				break;
-			// Any other name gets no links, and a walk reaching it will fail on the empty list.
+			// Any other name gets no links, and a walk reaching it gets no next node.
 			default:
 				Debug.Log("Node " + gameObject.name + " has illegal name");
 				break;

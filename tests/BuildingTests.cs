@@ -86,7 +86,7 @@ public class BuildingTests
 		Assert.Null(Play.TileAt(20f, 20f).Rooms[0]);
 		Assert.Equal("Room Slot 1", Program.Find(Slot).name);
 		Assert.Equal(100, Play.Manager.funds);
-		Assert.Equal(400, Play.Manager.housePaid);
+		Assert.Equal(0, Play.Manager.housePaid);
 		Assert.Equal(buildingInterface.buildingState.browsing, b.buildState);
 	}
 
@@ -214,6 +214,7 @@ public class BuildingTests
 		Assert.Equal(tileTypes.grass, reverted.tileType);
 		Assert.True(reverted.TileObject);
 		Assert.Equal("GrassTile", reverted.TileObject.name);
+		Assert.Equal(0, Play.Manager.housePaid);
 		Assert.Equal(0, Highlights("greenTile"));
 	}
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class TenantTests
@@ -14,6 +16,18 @@ public class TenantTests
 		Assert.Equal("3", reader.GetTenant(3).GetId());
 		Assert.Equal("RB21", reader.GetTenant(3).BonusRoom);
 		Assert.Null(reader.GetTenant(99));
+
+		// The same roster saved without a byte order mark.
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		File.WriteAllText(Path.Combine(folder, "PlainTenants.xml"), File.ReadAllText(Path.Combine(Resources.folder, "Tenants.xml")));
+		Resources.folder = folder;
+		GameObject holder = new GameObject("Plain XML Reader");
+		holder.SetActive(false);
+		XMLReader plain = holder.AddComponent<XMLReader>();
+		plain.fileName = "PlainTenants";
+		holder.SetActive(true);
+		Assert.Equal(4, plain.GetCount());
+		Directory.Delete(folder, true);
 	}
 
 	[Fact]
